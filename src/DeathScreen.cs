@@ -40,8 +40,7 @@ public class DeathScreen : MonoBehaviour
     void DeathPause()
     {
         DeathScreenUI.SetActive(true);
-        // Freezes the game while the death screen is up; nothing in this class sets the time scale
-        // back.
+        // Freezes the game while the death screen is up; PlayAgain sets the time scale back.
         Time.timeScale = 0f;
         DeathScreenActive = true;
     }
@@ -53,6 +52,7 @@ public class DeathScreen : MonoBehaviour
     public void PlayAgain()
     {
         playerController.dead = false;
+        Time.timeScale = 1f;
         SceneManager.LoadScene("GameScene");
 
     }

@@ -41,6 +41,7 @@ public class MainMenu : MonoBehaviour
         if (PlayerPrefs.HasKey("MoneySaved"))
         {
             ScoreManager.Money = PlayerPrefs.GetFloat("MoneySaved");
+            ScoreManager.moneySaved = ScoreManager.Money;
         }
     }
 

@@ -9,7 +9,8 @@ public class RisingDanger : MonoBehaviour
     public float m_YOffset;
     public float m_DampTime = 10f;
     /// <summary>
-    /// Static, so its value carries over into a reloaded scene unless something resets it.
+    /// Static, so other scripts can read it and stop it; each run's lava starts again at 0.01 and
+    /// speeding up, even after leaving from the pause menu.
     /// </summary>
     public static float lavaAcc = 0.01f;
     public static bool CanLava =  true;
@@ -17,6 +18,8 @@ public class RisingDanger : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
+        lavaAcc = 0.01f;
+        CanLava = true;
         if (m_Target == null)
         {
             m_Target = GameObject.FindGameObjectWithTag("Player").transform;
