@@ -82,7 +82,7 @@ public static class Scenes
         Box(player, 0.5f, 0.5f);
         player.AddComponent<playerController>();
         Box(Make("StartPos", "StartPos", 0, -0.5f), 12, 0.5f);
-        Box(Make("PowerUp", "PowerUpWall", -2.2f, 2), 1, 1).isTrigger = true;
+        Box(Make("PowerUp", "PowerUpWall", -4.5f, 1), 1, 1).isTrigger = true;
 
         var platform = Make("Platform", "Platform", 0, 0);
         Box(platform, 3, 0.5f);
@@ -99,9 +99,9 @@ public static class Scenes
         generator.distanceBetweenHeightMax = 2.2f;
         generator.maxWidthChange = 0.2f;
 
-        var lava = Make("Lava", "Danger", 0, -4);
+        var lava = Make("Lava", "Danger", 0, -6);
         Box(lava, 20, 1);
-        lava.AddComponent<RisingDanger>().m_YOffset = -4;
+        lava.AddComponent<RisingDanger>().m_YOffset = -6;
         var danger = new Material { name = "Danger" };
         var danger1 = new Material { name = "Danger1" };
         foreach (float x in new[] { -6.5f, 6.5f })

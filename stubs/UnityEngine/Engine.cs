@@ -144,17 +144,15 @@ namespace UnityEngine
     }
 
     /// <summary>
-    /// An orthographic camera over a fixed screen of 800 by 600 pixels.
+    /// An orthographic camera, 10 units high, over a fixed screen of 800 by 600 pixels.
     /// </summary>
     public class Camera : Component
     {
-        public float orthographicSize = 5;
-
         public static Camera main => GameObject.FindGameObjectWithTag("MainCamera")?.GetComponent<Camera>();
 
         public Vector3 ScreenToWorldPoint(Vector3 p)
         {
-            float unit = orthographicSize * 2 / 600;
+            float unit = 10f / 600;
             var c = transform.position;
             return new Vector3(c.x + (p.x - 400) * unit, c.y + (p.y - 300) * unit, c.z + p.z);
         }

@@ -13,10 +13,12 @@ namespace UnityEngine
     public class Rigidbody2D : Component
     {
         public Vector2 velocity;
-        public float mass = 1;
         HashSet<Collider2D> contacts = new HashSet<Collider2D>();
 
-        public void AddForce(Vector2 force, ForceMode2D mode) => velocity = new Vector2(velocity.x + force.x / mass, velocity.y + force.y / mass);
+        /// <summary>
+        /// An impulse on a body of mass 1.
+        /// </summary>
+        public void AddForce(Vector2 force, ForceMode2D mode) => velocity = new Vector2(velocity.x + force.x, velocity.y + force.y);
 
         /// <summary>
         /// Falls and moves; a box it would overlap that is not a trigger stops it. A contact is
