@@ -28,7 +28,8 @@ namespace UnityEngine
         {
             velocity.y -= 9.81f * dt;
             var last = transform.position;
-            transform.position = last + (Vector3)velocity * dt;
+            var move = (Vector3)velocity * dt;
+            transform.position = last + move;
             var box = GetComponent<BoxCollider2D>();
             if (!box)
             {
@@ -44,10 +45,10 @@ namespace UnityEngine
                 for (int i = 0; i < 10; i++)
                 {
                     step /= 2;
-                    transform.position = last + (Vector3)velocity * dt * (free + step);
+                    transform.position = last + move * (free + step);
                     free += blocking.Any(box.Overlaps) ? 0 : step;
                 }
-                transform.position = last + (Vector3)velocity * dt * free;
+                transform.position = last + move * free;
                 velocity = new Vector2(0, 0);
             }
             foreach (var other in touching)
@@ -58,13 +59,13 @@ namespace UnityEngine
                 }
                 foreach (var script in gameObject.components.OfType<MonoBehaviour>().ToList())
                 {
-                    if (box.isTrigger || other.isTrigger)
+                    if (blocking.Contains(other))
                     {
-                        Engine.Send(script, "OnTriggerEnter2D", other);
+                        Engine.Send(script, "OnCollisionEnter2D", new Collision2D(other.gameObject));
                     }
                     else
                     {
-                        Engine.Send(script, "OnCollisionEnter2D", new Collision2D(other.gameObject));
+                        Engine.Send(script, "OnTriggerEnter2D", other);
                     }
                 }
             }
