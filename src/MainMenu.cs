@@ -86,6 +86,7 @@ public class MainMenu : MonoBehaviour
         ScoreManager.StatsScore = 0;
         ScoreManager.moneySaved = 0;
         ScoreManager.Money = 0;
+        ScoreManager.hiScoreCount = 0;
         SceneManager.LoadScene("Menu");
     }
 

@@ -76,7 +76,7 @@ public class PauseMenu : MonoBehaviour
     {
         if(playerController.dead == false)
         {
-        ScoreManager.hiScoreCount = 0;
+        ScoreManager.scoreCount = 0;
         }
     }
 

@@ -129,7 +129,7 @@ public class GameTests
         var menu = UnityEngine.Object.FindObjectOfType<MainMenu>();
         Do("click ResetStats", "run 2");
         Assert.Equal("", Prefs);
-        Assert.Equal((0f, 0f, 0, 0, 0f, 0f), (ScoreManager.NewStatScore, ScoreManager.StatsScore, ScoreManager.Jumps, ScoreManager.Deaths, ScoreManager.Money, ScoreManager.moneySaved));
+        Assert.Equal((0f, 0f, 0f, 0, 0, 0f, 0f), (ScoreManager.hiScoreCount, ScoreManager.NewStatScore, ScoreManager.StatsScore, ScoreManager.Jumps, ScoreManager.Deaths, ScoreManager.Money, ScoreManager.moneySaved));
         Assert.True(menu == null && Up("menuUI"));
     }
 
@@ -260,13 +260,13 @@ public class GameTests
     }
 
     [Fact]
-    public void Pause_menu_restarts_with_slow_lava_and_no_high_score_goes_to_the_menu_and_quits()
+    public void Pause_menu_restarts_with_slow_lava_and_the_high_score_kept_goes_to_the_menu_and_quits()
     {
         ScoreManager.hiScoreCount = 9;
         StartGame();
         Do("run 100", "key Escape", "run 1", "click ResetScore", "run 2");
         Assert.Equal("GameScene", Engine.scene);
-        Assert.Equal(0.5f, ScoreManager.hiScoreCount);
+        Assert.Equal(9f, ScoreManager.hiScoreCount);
         Assert.Equal(0.0125f, RisingDanger.lavaAcc, 4);
         Do("key Escape", "run 1", "click LoadMenu", "run 1");
         Assert.Equal(("Menu", 1f), (Engine.scene, Time.timeScale));
