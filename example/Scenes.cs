@@ -98,6 +98,7 @@ public static class Scenes
         generator.distanceBetweenHeightMin = 2;
         generator.distanceBetweenHeightMax = 2.2f;
         generator.maxWidthChange = 0.2f;
+        generator.maxWidthPoint = Make("MaxWidthPoint", "Untagged", 4.5f, 0, camera.transform).transform;
 
         var lava = Make("Lava", "Danger", 0, -6);
         Box(lava, 20, 1);

@@ -63,6 +63,8 @@ public class PlatformGenerator : MonoBehaviour
 
         // Random sideways shift in the range plus or minus maxWidthChange from the current x.
         WidthChange = transform.position.x + UnityEngine.Random.Range(maxWidthChange, -maxWidthChange);
+        // Kept within maxWidthPoint's distance either side of the middle.
+        WidthChange = Mathf.Clamp(WidthChange, -maxWidthPoint.position.x, maxWidthPoint.position.x);
 
                
 

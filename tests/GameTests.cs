@@ -291,7 +291,7 @@ public class GameTests
     }
 
     [Fact]
-    public void Platforms_come_from_the_pool_above_the_camera_as_it_climbs_and_the_pool_grows()
+    public void Platforms_come_from_the_pool_above_the_camera_within_the_width_as_it_climbs_and_the_pool_grows()
     {
         StartGame();
         var platforms = Platforms;
@@ -303,7 +303,9 @@ public class GameTests
             Assert.InRange(step.y, 2.5f, 2.7f);
             Assert.InRange(step.x, -0.2f, 0.2f);
         }
+        UnityEngine.Object.FindObjectOfType<PlatformGenerator>().maxWidthChange = 10;
         Climb();
+        Assert.All(Platforms, p => Assert.InRange(p.transform.position.x, -4.5f, 4.5f));
         Assert.True(Platforms.Last().transform.position.y >= Camera.main.transform.position.y + 7);
         Assert.True(Platforms.Length > 3);
     }

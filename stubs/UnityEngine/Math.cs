@@ -62,6 +62,7 @@ namespace UnityEngine
         public static float Abs(float f) => Math.Abs(f);
         public static float Log(float f, float p) => (float)Math.Log(f, p);
         public static float Round(float f) => (float)Math.Round(f);
+        public static float Clamp(float value, float min, float max) => Math.Clamp(value, min, max);
         public static float Lerp(float a, float b, float t) => a + (b - a) * Math.Clamp(t, 0, 1);
     }
 
