@@ -163,6 +163,8 @@ public class playerController : MonoBehaviour
             Destroy(target.gameObject);
             MaterialSwapper.WallPower = true;
 
+            // A new pick-up starts the five seconds again.
+            StopAllCoroutines();
             StartCoroutine(WaitCoroutine());
         }
 

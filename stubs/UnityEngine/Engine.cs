@@ -12,7 +12,7 @@ namespace UnityEngine
     {
         internal static List<GameObject> objects = new List<GameObject>();
         internal static HashSet<Object> doomed = new HashSet<Object>();
-        static List<(MonoBehaviour owner, IEnumerator body, float until)> routines = new List<(MonoBehaviour, IEnumerator, float)>();
+        internal static List<(MonoBehaviour owner, IEnumerator body, float until)> routines = new List<(MonoBehaviour, IEnumerator, float)>();
 
         public static string scene { get; private set; }
 

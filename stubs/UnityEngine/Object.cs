@@ -68,6 +68,7 @@ namespace UnityEngine
         internal bool started;
 
         public void StartCoroutine(IEnumerator routine) => Engine.Run(this, routine);
+        public void StopAllCoroutines() => Engine.routines.RemoveAll(r => r.owner == this);
     }
 
     public class WaitForSeconds
