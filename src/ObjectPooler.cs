@@ -17,7 +17,7 @@ public class ObjectPooler : MonoBehaviour
         pooledObjects = new List<GameObject>();
         for (int i = 0; i < pooledAmount; i++)
         {
-            GameObject Obj = (GameObject)Instantiate(pooledObject);
+            GameObject Obj = Instantiate(pooledObject);
             Obj.SetActive(false);
             pooledObjects.Add(Obj);
         }
@@ -37,7 +37,7 @@ public class ObjectPooler : MonoBehaviour
             }
         }
         
-        GameObject Obj = (GameObject)Instantiate(pooledObject);
+        GameObject Obj = Instantiate(pooledObject);
         Obj.SetActive(false);
         pooledObjects.Add(Obj);
         return Obj;
