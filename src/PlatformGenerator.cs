@@ -24,7 +24,7 @@ public class PlatformGenerator : MonoBehaviour
     public Transform maxWidthPoint;
     public float maxWidthChange;
 
-   float WidthChange;
+   float newX;
    float RotationChange;
 
    public bool RotationTrue;
@@ -51,24 +51,24 @@ public class PlatformGenerator : MonoBehaviour
         int randomIndex = UnityEngine.Random.Range(0, angles.Length);
         int angle = angles[randomIndex];
 
-        int[] M_Width = new int[] {
+        int[] xPositions = new int[] {
   -20, 5, 30,
 };
 
         // Picks one of three fixed x positions; used only in rotation mode.
-        int RandomIndex = UnityEngine.Random.Range(0, M_Width.Length);
-        int Rotation = M_Width[RandomIndex];
+        int xIndex = UnityEngine.Random.Range(0, xPositions.Length);
+        int fixedX = xPositions[xIndex];
 
         distanceBetween = UnityEngine.Random.Range(distanceBetweenHeightMin, distanceBetweenHeightMax);
 
         // Random sideways shift in the range plus or minus maxWidthChange from the current x.
-        WidthChange = transform.position.x + UnityEngine.Random.Range(maxWidthChange, -maxWidthChange);
+        newX = transform.position.x + UnityEngine.Random.Range(maxWidthChange, -maxWidthChange);
         // Kept within maxWidthPoint's distance either side of the middle.
-        WidthChange = Mathf.Clamp(WidthChange, -maxWidthPoint.position.x, maxWidthPoint.position.x);
+        newX = Mathf.Clamp(newX, -maxWidthPoint.position.x, maxWidthPoint.position.x);
 
                
 
-    transform.position = new Vector3(WidthChange,transform.position.y + platformHeight + distanceBetween, 0);
+    transform.position = new Vector3(newX,transform.position.y + platformHeight + distanceBetween, 0);
     
 
         // Rotation mode steps up a second time from the already raised position, so the gap is
@@ -76,14 +76,14 @@ public class PlatformGenerator : MonoBehaviour
         if (RotationTrue == true)
             {
             
-         transform.position = new Vector3(Rotation,transform.position.y + platformHeight + distanceBetween, 0);
+         transform.position = new Vector3(fixedX,transform.position.y + platformHeight + distanceBetween, 0);
          transform.eulerAngles = new Vector3(0,0,angle);
             }
 
-        GameObject platform1 = theObjectPool.GetPooledObject();
-        platform1.transform.position = transform.position;
-        platform1.transform.rotation = transform.rotation;
-        platform1.SetActive(true);
+        GameObject newPlatform = theObjectPool.GetPooledObject();
+        newPlatform.transform.position = transform.position;
+        newPlatform.transform.rotation = transform.rotation;
+        newPlatform.SetActive(true);
         }
 
     }   
