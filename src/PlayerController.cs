@@ -76,10 +76,10 @@ public class playerController : MonoBehaviour
 
                 shootpower = Mathf.Abs(safeSpace) * 4;
 
-                Vector3 diffference = mousePointA.transform.position - transform.position;
-                float length = diffference.magnitude;
+                Vector3 difference = mousePointA.transform.position - transform.position;
+                float length = difference.magnitude;
                 // Places point B opposite the mouse at the same distance from the player.
-                mousePointB.transform.position = transform.position + diffference / length * currentdistance * -1;
+                mousePointB.transform.position = transform.position + difference / length * currentdistance * -1;
                 mousePointB.transform.position = new Vector3(mousePointB.transform.position.x, mousePointB.transform.position.y, -0.5f);
                 shootDirection = Vector3.Normalize(mousePointA.transform.position - transform.position);
 
@@ -197,9 +197,9 @@ public class playerController : MonoBehaviour
         }
         else
         {
-            Vector3 diffference = mousePointA.transform.position - transform.position;
-            float length = diffference.magnitude;
-            arrow.transform.position = transform.position + diffference / length * maxdistance * -1;
+            Vector3 difference = mousePointA.transform.position - transform.position;
+            float length = difference.magnitude;
+            arrow.transform.position = transform.position + difference / length * maxdistance * -1;
             arrow.transform.position = new Vector3(arrow.transform.position.x, arrow.transform.position.y, -1.5f);
 
 
@@ -207,18 +207,18 @@ public class playerController : MonoBehaviour
         circle.transform.position = transform.position + new Vector3(0, 0, 100.05f);
 
 
-        Vector3 angley = mousePointA.transform.position - transform.position;
+        Vector3 toMouse = mousePointA.transform.position - transform.position;
 
         float angleZ;
         // Vector3.Angle is never negative, so the up check chooses the sign to tell above from
         // below.
-        if (Vector3.Angle(angley, transform.up) < 90)
+        if (Vector3.Angle(toMouse, transform.up) < 90)
         {
-            angleZ = Vector3.Angle(angley, transform.right);
+            angleZ = Vector3.Angle(toMouse, transform.right);
         }
         else
         {
-            angleZ = Vector3.Angle(angley, transform.right) * -1;
+            angleZ = Vector3.Angle(toMouse, transform.right) * -1;
 
         }
         arrow.transform.eulerAngles = new Vector3(0, 0, angleZ);
